@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class ImageEffectBehaviour : MonoBehaviour {
+
+  public Material effectMaterial;
+
+  /// <summary>
+  /// Passes the frame through effectMaterial; with no material, dest is never written.
+  /// </summary>
+  protected virtual void OnRenderImage(RenderTexture src , RenderTexture dest)
+  {
+    if (effectMaterial != null)
+    {
+      Graphics.Blit(src , dest , effectMaterial);
+    }
+  }
+
+}
