@@ -1,0 +1,7 @@
+/// <summary>
+/// Which component ParticleTester feeds: the level's VFXControll or an NPC.
+/// </summary>
+public enum ScriptToTest {
+    VFXCONTROLL,
+    NPC
+}
