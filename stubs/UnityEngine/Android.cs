@@ -158,6 +158,7 @@ namespace UnityEngine
                         Debug.LogWarning("UnitySendMessage: object MarReceive not found");
                         continue;
                     }
+                    Debug.Log("Android -> " + json);
                     try
                     {
                         target.SendMessage("recieveMessageFromAndroid", json);

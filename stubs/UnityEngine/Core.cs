@@ -253,6 +253,7 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waiting;
         internal bool done;
+        internal int frame;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -365,7 +366,7 @@ namespace UnityEngine
                 if (!inv.owner.destroyed) Call(inv.owner, inv.method, new object[0], out _);
             }
             foreach (Coroutine c in coroutines.ToList())
-                if (!c.done && Ready(c)) Step(c);
+                if (!c.done && c.frame < Time.frameCount && Ready(c)) Step(c);
             coroutines.RemoveAll(c => c.done);
             foreach (var step in updaters.ToList())
                 if (!step(Time.deltaTime)) updaters.Remove(step);
@@ -406,6 +407,7 @@ namespace UnityEngine
         /// <summary>For tests: drops every object and all state, and starts a new scene (and a new device: the data folders are emptied).</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
@@ -554,6 +556,7 @@ namespace UnityEngine
         static void Step(Coroutine c)
         {
             c.waiting = null;
+            c.frame = Time.frameCount;
             while (c.stack.Count > 0 && !c.done)
             {
                 IEnumerator top = c.stack.Peek();
@@ -601,7 +604,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (t == typeof(Component) || t == typeof(Transform) && f.Name == "childList") continue;
+                    if (t == typeof(Component) || t == typeof(Transform) && (f.Name == "childList" || f.Name == "parentTransform")) continue;
                     f.SetValue(to, Map(f.GetValue(from), map));
                 }
         }
