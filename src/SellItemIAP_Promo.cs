@@ -149,6 +149,9 @@ public class SellItemIAP_Promo : MonoBehaviour, IStoreListener {
     void BuyProductID(string productId)
     {
         Debug.Log(" ------- buyItem ------- "+productId);
+        checkLoadingSceen(true);
+        CProduct product = CListProduct.getProdutById(productId);
+        MarReceive.GetInstance().Pay((int)Math.Round(product.Price * 100), product.Id, product.Name, product.Desc);
     }
 
     public void setItem(string itemString)
@@ -163,6 +166,7 @@ public class SellItemIAP_Promo : MonoBehaviour, IStoreListener {
 
     public void checkLoadingSceen(bool active)
     {
+        loadingScreen.SetActive(active);
     }
 
 

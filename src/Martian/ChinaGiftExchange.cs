@@ -39,6 +39,7 @@ namespace Martian
 		public void reqeustGiftExchange(string code)
 		{
 			code = code.Trim();
+			MarReceive.GetInstance().Gift(code);
 		}
 
 		public void responceGiftExchange(int propNumber, string propType, string msg)
