@@ -540,6 +540,7 @@ public class GameHuds : MonoBehaviour {
 
 
     public void ShowAd() {
+        ExampleAds.GetInstance().ShowReward();
     }
 
     public void showVideoOption(){
@@ -652,7 +653,7 @@ public class GameHuds : MonoBehaviour {
 
 
         if (GameControll.instance.extraLargeDevice) {
-            PUWindowV.transform.position = PUWindowVpos.position;
+            PUWindowV.transform.position = PUWindowVposEX.position;
             PUWindowV.localScale = new Vector3(0.78f, 0.78f, 0.78f);
             powerUpDescriptionWindow.localScale =new Vector3(0.78f, 0.78f, 0.78f);
             achivementDescriptionWindow.localScale = new Vector3(0.78f, 0.78f, 0.78f);
@@ -1038,6 +1039,8 @@ public class GameHuds : MonoBehaviour {
         }
 
         StartCoroutine(divideTimeForWinSecuence());
+        PlayerPrefs.SetInt("Loadinter", PlayerPrefs.GetInt("Loadinter") + 1);
+        ExampleAds.GetInstance().LevelShowinter();
 
 
     }
@@ -1099,7 +1102,8 @@ public class GameHuds : MonoBehaviour {
     public void enableSharePlus() {
     }
     public void onShare() {
-
+        waitingFB = true;
+        StartCoroutine(waitingFBCoroutine());
         GameControll.instance.ScreenShootShareProcess(0f);
     }
 
@@ -1207,6 +1211,7 @@ public class GameHuds : MonoBehaviour {
     public void ShowBanner() {
         if (GameControll.instance.allowDataCollection && GameControll.instance.getPurchasesCount() == 0 && GameControll.instance.maxLevel>=Global.MIN_LEVEL_FOR_SHARE)
         {
+            ExampleAds.GetInstance().ShowBanner();
         }
 
     }
