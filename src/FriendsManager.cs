@@ -53,9 +53,9 @@ public class FriendsManager : MonoBehaviour {
     IEnumerator LoadImages(string[] profilePicNames) {
         m_localProfilePics.Clear();
         for (int i = 0; i < profilePicNames.Length; i++) {
-            // Splitting removes the cache path, the backslash and the extension. The id is
-            // expected at index 2, which depends on Windows-style separators.
-            string facebookID = profilePicNames[i].Split(new[] { Application.temporaryCachePath, "\\", ".png" }, System.StringSplitOptions.None)[2];
+            // Splitting removes the cache path, the separator (backslash or slash) and the
+            // extension, leaving the id at index 2.
+            string facebookID = profilePicNames[i].Split(new[] { Application.temporaryCachePath, "\\", "/", ".png" }, System.StringSplitOptions.None)[2];
 
             if (File.Exists(profilePicNames[i])) {
                 var bytes = File.ReadAllBytes(profilePicNames[i]);
