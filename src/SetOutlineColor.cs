@@ -21,7 +21,7 @@ public class SetOutlineColor : MonoBehaviour
         // Reading the current block first keeps any other properties already set on this renderer.
         _renderer.GetPropertyBlock(_propBlock);
         _propBlock.SetColor("_ScriptColor", Color);
-        _renderer.SetPropertyBlock(_propBlock);
         _propBlock.SetFloat("_Float0", outline);
+        _renderer.SetPropertyBlock(_propBlock);
     }
 }
