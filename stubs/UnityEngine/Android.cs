@@ -9,10 +9,6 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args)
-        {
-        }
-
         internal AndroidJavaObject()
         {
         }

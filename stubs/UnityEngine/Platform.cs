@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application, PlayerPrefs, scene loading, Screen and WWW on a plain .NET host.
+// Stand-in for Unity's Application, PlayerPrefs, scene loading and WWW on a plain .NET host.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ namespace UnityEngine
 {
     public enum SystemLanguage { English, Spanish, Chinese, French, German, Italian, Japanese, Portuguese, Russian, Unknown }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
     public static class Application
     {
@@ -27,13 +26,6 @@ namespace UnityEngine
         }
         public static string persistentDataPath { get { return Folder("persistent"); } }
         public static string temporaryCachePath { get { return Folder("cache"); } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static string version { get { return "1.0"; } }
-        public static int targetFrameRate = -1;
 
         public static SystemLanguage systemLanguage
         {
@@ -45,26 +37,17 @@ namespace UnityEngine
 
         /// <summary>Every URL opened, in order (recorded for the host).</summary>
         public static readonly List<string> OpenedURLs = new List<string>();
-        public static bool QuitCalled;
         public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("Application.OpenURL " + url); }
-        public static void Quit() { QuitCalled = true; Debug.Log("Application.Quit"); }
+        public static void Quit() { Debug.Log("Application.Quit"); }
 
         internal static void ResetState()
         {
             OpenedURLs.Clear();
-            QuitCalled = false;
             Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             SceneManagement.SceneManager.ResetState();
             PlayerPrefs.prefs = null;
             if (Directory.Exists(Root)) Directory.Delete(Root, true);
         }
-    }
-
-    public static class Screen
-    {
-        public static int width = 1080, height = 1920;
-        public static bool fullScreen;
-        public static int sleepTimeout;
     }
 
     /// <summary>Saved values, kept in a file in the device's persistent data folder.</summary>
@@ -89,26 +72,17 @@ namespace UnityEngine
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Prefs)); }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key, int defaultValue = 0)
         {
             JsonElement e;
             return Prefs.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
         }
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            JsonElement e;
-            return Prefs.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
-        }
         public static string GetString(string key, string defaultValue = "")
         {
             JsonElement e;
             return Prefs.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
         }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
     }
 
     public class AsyncOperation : YieldInstruction
@@ -116,10 +90,9 @@ namespace UnityEngine
         public bool allowSceneActivation = true;
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
-        public int priority;
     }
 
-    /// <summary>A real HTTP GET. The setting <see cref="HostMap"/> (or GAME_WWW_HOSTS, "host=127.0.0.1:port;...") sends a host name to another address.</summary>
+    /// <summary>A real HTTP GET. The setting <see cref="HostMap"/> sends a host name to another address.</summary>
     public class WWW : CustomYieldInstruction, IDisposable
     {
         public static readonly Dictionary<string, string> HostMap = new Dictionary<string, string>();
@@ -132,19 +105,13 @@ namespace UnityEngine
             this.url = url;
             var uri = new UriBuilder(url);
             string target;
-            if (HostMap.TryGetValue(uri.Host, out target) || Settings().TryGetValue(uri.Host, out target))
+            if (HostMap.TryGetValue(uri.Host, out target))
             {
                 string[] hp = target.Split(':');
                 uri.Host = hp[0];
                 if (hp.Length > 1) uri.Port = int.Parse(hp[1]);
             }
             request = client.GetAsync(uri.Uri);
-        }
-
-        static Dictionary<string, string> Settings()
-        {
-            return (Environment.GetEnvironmentVariable("GAME_WWW_HOSTS") ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries)
-                .Select(p => p.Split('=')).ToDictionary(p => p[0], p => p[1]);
         }
 
         public string url { get; }
@@ -167,16 +134,6 @@ namespace UnityEngine
                 return body;
             }
         }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-        public Texture2D texture
-        {
-            get
-            {
-                var t = new Texture2D(2, 2);
-                LoadImageIntoTexture(t);
-                return t;
-            }
-        }
         public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
         public void Dispose() { }
     }
@@ -190,7 +147,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
     }
 
     public static class SceneManager
@@ -203,11 +159,9 @@ namespace UnityEngine.SceneManagement
         static Scene active = new Scene { name = "Launch", buildIndex = 0 };
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCountInBuildSettings { get { return BuildScenes.Count; } }
         public static Scene GetActiveScene() { return active; }
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) { LoadSceneAsync(sceneName, mode); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { LoadSceneAsync(sceneBuildIndex, mode); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
         {
             return Load(new Scene { name = sceneBuildIndex < BuildScenes.Count ? BuildScenes[sceneBuildIndex] : "Scene " + sceneBuildIndex, buildIndex = sceneBuildIndex }, mode);

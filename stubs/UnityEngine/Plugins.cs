@@ -35,35 +35,24 @@ namespace SRDebugger
     [AttributeUsage(AttributeTargets.Property)]
     public class IncrementAttribute : Attribute
     {
-        public readonly double Increment;
-
         public IncrementAttribute(double increment)
         {
-            Increment = increment;
         }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
     public class NumberRangeAttribute : Attribute
     {
-        public readonly double Min;
-        public readonly double Max;
-
         public NumberRangeAttribute(double min, double max)
         {
-            Min = min;
-            Max = max;
         }
     }
 
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method)]
     public class SortAttribute : Attribute
     {
-        public readonly int SortPriority;
-
         public SortAttribute(int priority)
         {
-            SortPriority = priority;
         }
     }
 }
@@ -96,7 +85,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreController
     {
         ProductCollection products { get; }
-        void InitiatePurchase(string productId);
     }
 
     public interface IExtensionProvider
@@ -169,15 +157,11 @@ namespace UnityEngine.Purchasing
     }
 
     /// <summary>
-    /// Stand-in store: answers with the products (and prices) a test adds. Nothing is bought:
-    /// InitiatePurchase only records the id.
+    /// Stand-in store: answers with the products (and prices) a test adds. Nothing is bought.
     /// </summary>
     public class StandInStoreController : IStoreController
     {
         private readonly ProductCollection collection = new ProductCollection();
-
-        /// <summary>Every id passed to InitiatePurchase, in order.</summary>
-        public readonly List<string> PurchasesInitiated = new List<string>();
 
         public ProductCollection products { get { return collection; } }
 
@@ -188,11 +172,6 @@ namespace UnityEngine.Purchasing
                 new ProductMetadata(localizedPriceString, id, "", isoCurrencyCode, localizedPrice));
             collection.Add(product);
             return product;
-        }
-
-        public void InitiatePurchase(string productId)
-        {
-            PurchasesInitiated.Add(productId);
         }
     }
 
@@ -280,11 +259,8 @@ namespace UnityEngine.Timeline
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class TrackClipTypeAttribute : Attribute
     {
-        public readonly Type inspectedType;
-
         public TrackClipTypeAttribute(Type clipClass)
         {
-            inspectedType = clipClass;
         }
     }
 }

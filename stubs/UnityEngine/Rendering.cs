@@ -30,8 +30,6 @@ namespace UnityEngine
             foreach (var p in source.properties) properties[p.Key] = p.Value;
         }
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
         public void SetColor(string name, Color value) { properties[name] = value; }
         public Color GetColor(string name) { return properties.TryGetValue(name, out object v) && v is Color c ? c : default(Color); }
         public void SetFloat(string name, float value) { properties[name] = value; }
@@ -43,8 +41,6 @@ namespace UnityEngine
     {
         internal Dictionary<string, object> values = new Dictionary<string, object>();
 
-        public bool isEmpty { get { return values.Count == 0; } }
-        public void Clear() { values.Clear(); }
         public void SetColor(string name, Color value) { values[name] = value; }
         public Color GetColor(string name) { return values.TryGetValue(name, out object v) && v is Color c ? c : default(Color); }
         public void SetFloat(string name, float value) { values[name] = value; }
@@ -61,9 +57,7 @@ namespace UnityEngine
         List<Material> owned = new List<Material>();
         Dictionary<string, object> block = new Dictionary<string, object>();
 
-        public bool enabled { get; set; } = true;
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingOrder { get; set; }
 
         /// <summary>The material the engine gives a new renderer of this kind (null: none).</summary>
         internal virtual Material DefaultMaterial() { return null; }
@@ -104,23 +98,11 @@ namespace UnityEngine
             }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])Slots().Clone(); }
-            set { shared = (Material[])value.Clone(); }
-        }
-
         /// <summary>This renderer's own copy of its first material, made on first use.</summary>
         public Material material
         {
             get { return Slots().Length > 0 ? Own(0) : null; }
             set { sharedMaterial = value; }
-        }
-
-        public Material[] materials
-        {
-            get { return Enumerable.Range(0, Slots().Length).Select(Own).ToArray(); }
-            set { sharedMaterials = value; }
         }
 
         public void GetPropertyBlock(MaterialPropertyBlock properties)
@@ -142,7 +124,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
 
         internal override Material DefaultMaterial() { return Default("Sprites-Default", "Sprites/Default"); }
@@ -266,7 +247,6 @@ namespace UnityEngine
 
             public float duration { get { return system.duration; } set { system.duration = value; } }
             public bool loop { get { return system.loop; } set { system.loop = value; } }
-            public bool playOnAwake { get { return system.playOnAwake; } set { system.playOnAwake = value; } }
             public MinMaxCurve startLifetime { get { return system.startLifetime; } set { system.startLifetime = value; } }
             public MinMaxCurve startSpeed { get { return system.startSpeed; } set { system.startSpeed = value; } }
             public MinMaxGradient startColor { get { return system.startColor; } set { system.startColor = value; } }
@@ -337,7 +317,6 @@ namespace UnityEngine
         public DepthTextureMode depthTextureMode { get; set; }
 
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
     }
 
     public static class RectTransformUtility
@@ -494,8 +473,6 @@ namespace UnityEngine
     {
         readonly byte[] data;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { data = bytes; }
 
         public string text
@@ -505,7 +482,6 @@ namespace UnityEngine
                 using (var reader = new StreamReader(new MemoryStream(data), Encoding.UTF8, true)) return reader.ReadToEnd();
             }
         }
-        public byte[] bytes { get { return (byte[])data.Clone(); } }
         public override string ToString() { return text; }
     }
 
@@ -521,7 +497,6 @@ namespace UnityEngine
         static readonly Dictionary<(string, Type), Object> loaded = new Dictionary<(string, Type), Object>();
         static Resources() { Host.Resetting += loaded.Clear; }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         public static Object Load(string path, Type systemTypeInstance)

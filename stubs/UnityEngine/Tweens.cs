@@ -259,11 +259,6 @@ public static class iTween
         return table;
     }
 
-    public static void ScaleTo(GameObject target, Vector3 scale, float time)
-    {
-        ScaleTo(target, Hash("scale", scale, "time", time));
-    }
-
     /// <summary>Keys: scale (or x, y, z), time (1 s), delay, easetype (easeOutExpo), oncomplete, oncompletetarget.</summary>
     public static void ScaleTo(GameObject target, Hashtable args)
     {

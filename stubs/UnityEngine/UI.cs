@@ -27,8 +27,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {
@@ -154,67 +152,17 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-
-        public SliderEvent onValueChanged = new SliderEvent();
-
-        [SerializeField] private float m_MinValue = 0f;
-        [SerializeField] private float m_MaxValue = 1f;
-        [SerializeField] private float m_Value = 0f;
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; this.value = m_Value; }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; this.value = m_Value; }
-        }
-
-        /// <summary>Kept between minValue and maxValue; a change raises onValueChanged.</summary>
-        public float value
-        {
-            get { return m_Value; }
-            set
-            {
-                float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
-                if (v == m_Value) return;
-                m_Value = v;
-                onValueChanged.Invoke(v);
-            }
-        }
-
-        internal override void OnCopied()
-        {
-            base.OnCopied();
-            onValueChanged = new SliderEvent();
-        }
     }
 
     public class InputField : Selectable
     {
         [SerializeField] private Text m_TextComponent;
-        [SerializeField] private string m_Text = "";
 
         /// <summary>The Text that shows what was typed.</summary>
         public Text textComponent
         {
             get { return m_TextComponent; }
             set { m_TextComponent = value; }
-        }
-
-        /// <summary>Setting it also shows it in textComponent.</summary>
-        public string text
-        {
-            get { return m_Text; }
-            set
-            {
-                m_Text = value ?? "";
-                if (m_TextComponent != null) m_TextComponent.text = m_Text;
-            }
         }
     }
 

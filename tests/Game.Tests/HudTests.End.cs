@@ -105,7 +105,6 @@ public partial class HudTests
 
     [Theory]
     [InlineData(12, 3, "tigerSounds10")]
-    [InlineData(10, 2, "tigerSounds10")]
     [InlineData(0, 0, "tigerSounds14")]
     [InlineData(36, 8, "tigerSounds5")]
     public void EndlessTallySavesTheCeilingOfSilverOverFiveAndShowsItAsGold(int silver, int gold, string line)

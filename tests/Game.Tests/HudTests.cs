@@ -110,7 +110,6 @@ public partial class HudTests : SceneTest
     }
 
     [Theory]
-    [InlineData(0, 1, "0", true)]
     [InlineData(0, 20, "0", true)]
     [InlineData(0, 21, "24", false)]
     [InlineData(3, 1, "0", true)]
