@@ -2,6 +2,7 @@
 // (through Host.AddUpdater), reach their end after delay + duration, then the completion call runs.
 using System;
 using System.Collections;
+using DG.Tweening;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -247,8 +248,6 @@ public static class iTween
         easeOutElastic
     }
 
-    private const float Slack = 1e-4f;
-
     public static Hashtable Hash(params object[] args)
     {
         Hashtable table = new Hashtable();
@@ -317,30 +316,17 @@ public static class iTween
         EaseType ease = args.ContainsKey("easetype") ? (EaseType)args["easetype"] : EaseType.easeOutExpo;
         string oncomplete = args["oncomplete"] as string;
         GameObject completeTarget = args.ContainsKey("oncompletetarget") ? (GameObject)args["oncompletetarget"] : target;
-        float elapsed = 0f;
-        bool started = false;
-        Host.AddUpdater(dt =>
+        // The timing is DOTween's; iTween's own eases are applied here.
+        Tweener tween = new Tweener(() => target, time, begin, (t, done) => apply(Evaluate(ease, t), done));
+        tween.eased = false;
+        tween.delay = delay;
+        tween.onComplete = () =>
         {
-            if (!target) return false;
-            elapsed += dt;
-            if (elapsed + Slack < delay) return true;
-            if (!started)
-            {
-                started = true;
-                begin();
-            }
-            if (elapsed - delay + Slack < time)
-            {
-                apply(Evaluate(ease, (elapsed - delay) / time), false);
-                return true;
-            }
-            apply(1f, true);
             if (oncomplete != null && completeTarget)
             {
                 completeTarget.SendMessage(oncomplete, null, SendMessageOptions.DontRequireReceiver);
             }
-            return false;
-        });
+        };
     }
 
     private static float Evaluate(EaseType ease, float t)
