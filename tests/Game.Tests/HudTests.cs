@@ -44,7 +44,7 @@ public partial class HudTests : SceneTest
         Gc = Make<GameControll>("GameControll");
         Gc.cameraControll = Make<CameraControll>("cameraControll", Gc.transform);
         Gc.cameraControll.gameHuds = Hud = Make<GameHuds>("GameHuds");
-        Fill(Gc, 3); Fill(Gc.cameraControll, 1); Fill(Hud, 4);
+        Fill(Gc, 3, Extra); Fill(Gc.cameraControll, 1, Extra); Fill(Hud, 4, Extra);
         StarsSwitch.transform.SetParent(new GameObject("starsPanel").transform);
         foreach (var n in Hidden.Split(' ')) Hud.transform.Find(n).gameObject.SetActive(false);
         foreach (var s in new[] { Hud.star1Anim, Hud.star2Anim, Hud.star3Anim }) s.transform.localScale = Vector3.zero;
@@ -52,35 +52,6 @@ public partial class HudTests : SceneTest
         Host.Frame();
         Gc.gameStarted = started;
         return Hud;
-    }
-
-    static void Fill(Component owner, int depth)
-    {
-        foreach (var f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-        {
-            var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-            if (f.DeclaringType.Assembly != typeof(GameHuds).Assembly || !typeof(UnityEngine.Object).IsAssignableFrom(t)
-                || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(owner) is { } v && !(v is Array { Length: 0 })) continue;
-            if (!f.FieldType.IsArray) { f.SetValue(owner, Create(t, f.Name, owner.transform, depth)); continue; }
-            var arr = Array.CreateInstance(t, t == typeof(AudioClip) ? 15 : 3);
-            for (int i = 0; i < arr.Length; i++) arr.SetValue(Create(t, f.Name + i, owner.transform, depth), i);
-            f.SetValue(owner, arr);
-        }
-    }
-
-    static UnityEngine.Object Create(Type t, string name, Transform parent, int depth)
-    {
-        if (t == typeof(AudioClip)) return Resources.Load<AudioClip>(name);
-        if (t == typeof(Material)) return new Material((Shader)null) { name = name };
-        if (t == typeof(GameHuds) || !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject)) return null;
-        var go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(parent, false);
-        if (t == typeof(Button)) { go.AddComponent<Image>(); go.AddComponent<Outline>(); }
-        foreach (var x in Extra.GetValueOrDefault(name, Type.EmptyTypes)) Fill(go.AddComponent(x), depth - 1);
-        if (t == typeof(GameObject)) return go;
-        var c = t == typeof(Transform) ? go.transform : go.AddComponent(t);
-        if (depth > 0 && t.Assembly == typeof(GameHuds).Assembly) Fill(c, depth - 1);
-        return c;
     }
 
     Component StarsSwitch => (Component)typeof(GameHuds).GetField("spriteSwitchStars", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Hud);

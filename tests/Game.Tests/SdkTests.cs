@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Martian;
 using UnityEngine;
 using UnityEngine.UI;
@@ -66,31 +65,6 @@ public class SdkTests : SceneTest
             Make<VideoAd>("VideoAdButton");
         });
         return hud;
-    }
-
-    /// <summary>Gives every empty object field of a component an object of its own, as the scene file would.</summary>
-    static void Fill(Component c)
-    {
-        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-        {
-            Type t = f.FieldType;
-            if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) is UnityEngine.Object o && o) continue;
-            Type e = t.IsArray ? t.GetElementType() : t;
-            Func<object> make = null;
-            if (e == typeof(AudioClip)) make = () => Resources.Load<AudioClip>(f.Name);
-            else if (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e) && !e.IsAbstract)
-                make = () =>
-                {
-                    var go = new GameObject(f.Name, typeof(RectTransform));
-                    go.transform.SetParent(c.transform, false);
-                    return e == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(e) ? go.transform : go.AddComponent(e);
-                };
-            if (make == null) continue;
-            if (!t.IsArray) { f.SetValue(c, make()); continue; }
-            Array a = Array.CreateInstance(e, 6);
-            for (int i = 0; i < a.Length; i++) a.SetValue(make(), i);
-            f.SetValue(c, a);
-        }
     }
 
     static void Send(string json) => GameObject.Find("MarReceive").SendMessage("recieveMessageFromAndroid", json);

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -25,14 +24,10 @@ public class ShopTests : SceneTest
         shop = Make<SellItemIAP_Promo>("Shop");
         shop.gameObject.AddComponent<WindowAnimation>();
         var t = shop.transform;
-        foreach (var f in typeof(SellItemIAP_Promo).GetFields().Where(f => f.DeclaringType == typeof(SellItemIAP_Promo) && !f.IsStatic))
-        {
-            if (f.FieldType == typeof(Text)) f.SetValue(shop, Make<Text>(f.Name, t));
-            else if (f.FieldType == typeof(GameObject)) f.SetValue(shop, Child(f.Name, t));
-        }
         shop.DlcTutorial = Make<ShowButtonUI>("DlcTutorialButton", t);
         shop.DlcTutorial.gameObject.SetActive(false);
         shop.fitContent = Make<ContentSizeFitter>("Content", t);
+        Fill(shop);
         shop.coinsStore.AddComponent<Text>();
         shop.coinsStore.AddComponent<GetCoins>();
         shop.canvasTab.AddComponent<ChangeOrder>();
