@@ -12,7 +12,7 @@ sdk.AddComponent<ExampleLogin>();
 sdk.AddComponent<ExamplePay>();
 new GameObject("ExampleAds").AddComponent<ExampleAds>().transform.SetParent(launch.transform);
 
-var splash = new GameObject("Splash").AddComponent<PrivoDorSplash>();
+var splash = new GameObject("PrivoDorSplash").AddComponent<PrivoDorSplash>();
 var audio = splash.gameObject.AddComponent<AudioSource>();
 audio.playOnAwake = false;
 audio.clip = splash.zenlenixIntroSound = Resources.Load<AudioClip>("Sounds/zenlenixIntro");

@@ -149,8 +149,13 @@ public class SellItemIAP_Promo : MonoBehaviour, IStoreListener {
     void BuyProductID(string productId)
     {
         Debug.Log(" ------- buyItem ------- "+productId);
-        checkLoadingSceen(true);
         CProduct product = CListProduct.getProdutById(productId);
+        if (product == null)
+        {
+            Debug.Log("BuyProductID: no product " + productId);
+            return;
+        }
+        checkLoadingSceen(true);
         MarReceive.GetInstance().Pay((int)Math.Round(product.Price * 100), product.Id, product.Name, product.Desc);
     }
 

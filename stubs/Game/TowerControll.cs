@@ -8,9 +8,10 @@ public class TowerControll : MonoBehaviour {
     public bool skipEndingCelebrationFlag = false;
     public bool skipEndingSecuenceFlag = false;
 
-    // Five more moves for the level.
+    // Five more moves for the level, where it counts moves (-1: no move limit).
     public void addExtraMoves() {
         DataBase dataBase = GameControll.instance.dataBase;
+        if ((int)dataBase.looseConditions["moves"] < 0) return;
         dataBase.looseConditions["moves"] = (int)dataBase.looseConditions["moves"] + 5;
         Debug.Log("TowerControll.addExtraMoves moves " + dataBase.looseConditions["moves"]);
     }
@@ -49,6 +50,7 @@ public class TowerControll : MonoBehaviour {
 
     public void looseSecuence() {
         Debug.Log("TowerControll.looseSecuence");
+        endSecuence = true;
     }
 
     public void printMatrix() {

@@ -288,25 +288,36 @@ namespace UnityEngine
                 if (b.awoken && !b.started && b.isActiveAndEnabled)
                 {
                     b.started = true;
-                    Message(b, "Start");
+                    Logged(() => Message(b, "Start"));
                 }
-            foreach (Behaviour b in Live()) if (b.started && b.isActiveAndEnabled) Message(b, "Update");
+            foreach (Behaviour b in Live()) if (b.started && b.isActiveAndEnabled) Logged(() => Message(b, "Update"));
             foreach (Invocation inv in invokes.Where(i => i.due <= Time.time).ToList())
             {
                 invokes.Remove(inv);
                 if (inv.rate > 0) invokes.Add(new Invocation { owner = inv.owner, method = inv.method, due = inv.due + inv.rate, rate = inv.rate });
-                if (!inv.owner.destroyed) Call(inv.owner, inv.method, new object[0], out _);
+                if (!inv.owner.destroyed) Logged(() => Call(inv.owner, inv.method, new object[0], out _));
             }
             foreach (Coroutine c in coroutines.ToList())
-                if (!c.done && c.frame < Time.frameCount && Ready(c)) Step(c);
+                if (!c.done && c.frame < Time.frameCount && Ready(c)) Logged(() => Step(c), c);
             coroutines.RemoveAll(c => c.done);
             foreach (var step in updaters.ToList())
                 if (!step(Time.deltaTime)) updaters.Remove(step);
-            foreach (Behaviour b in Live()) if (b.started && b.isActiveAndEnabled) Message(b, "LateUpdate");
+            foreach (Behaviour b in Live()) if (b.started && b.isActiveAndEnabled) Logged(() => Message(b, "LateUpdate"));
             foreach (var d in destroyQueue.Where(d => d.due <= Time.time).ToList())
             {
                 destroyQueue.Remove(d);
-                DestroyNow(d.obj);
+                Logged(() => DestroyNow(d.obj));
+            }
+        }
+
+        // The engine logs a script's exception in a message it calls, ends that coroutine, and goes on with the frame.
+        static void Logged(Action message, Coroutine routine = null)
+        {
+            try { message(); }
+            catch (Exception e)
+            {
+                if (routine != null) routine.done = true;
+                Debug.LogError(e.GetType().Name + ": " + e.Message);
             }
         }
 
@@ -375,7 +386,7 @@ namespace UnityEngine
             if (b.awoken) return;
             b.awoken = true;
             Message(b, "Awake");
-            if (b.enabled && !b.destroyed) Message(b, "OnEnable");
+            if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Message(b, "OnEnable");
         }
 
         internal static void Activate(GameObject go)
@@ -535,7 +546,8 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (t == typeof(Component) || t == typeof(Transform) && (f.Name == "childList" || f.Name == "parentTransform")) continue;
+                    if (t == typeof(Component) || t == typeof(Behaviour) && f.Name != "isEnabled"
+                        || t == typeof(Transform) && (f.Name == "childList" || f.Name == "parentTransform")) continue;
                     f.SetValue(to, Map(f.GetValue(from), map));
                 }
         }

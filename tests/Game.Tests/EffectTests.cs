@@ -427,6 +427,10 @@ public class EffectTests : SceneTest
         Assert.Equal(DepthTextureMode.DepthNormals, kept.GetComponent<Camera>().depthTextureMode);
         Assert.Equal("Foreground", front.GetComponent<Renderer>().sortingLayerName);
         Same(new Color(1, 0, 1), tinted.main.startColor.color);
+        var copy = Object.Instantiate(tinted.GetComponent<ParticleColorChanger>(), null, false);
+        copy.particleColor = new Color(0, 0, 1);
+        Host.Frame();
+        Same(new Color(0, 0, 1), copy.GetComponent<ParticleSystem>().main.startColor.color);
         Host.Send(path.gameObject, "OnDrawGizmos");
         Assert.Equal(new[] { "line", "wiresphere", "line", "wiresphere" }, Gizmos.Drawn.Select(d => d.shape));
         Assert.Equal((new Vector3(3, 0, 0), new Vector3(3, 4, 0), 0f), (Gizmos.Drawn[2].from, Gizmos.Drawn[2].to, Gizmos.Drawn[2].radius));

@@ -86,15 +86,16 @@ public class GoalTests : SceneTest
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void DuplicateIdsAreRefusedAtStartOnlyAmongActiveHints(bool bothActive)
+    public void DuplicateIdsAreRefusedAtStartOnlyAmongActiveHintsAndTheFrameGoesOn(bool bothActive)
     {
         var m = Manager((22, 4), (22, 2));
         m.m_hintsArray[1].gameObject.SetActive(bothActive);
-        if (bothActive)
-            Assert.Throws<ArgumentException>(() => Host.Frame());
-        else
-            Host.Frame();
+        var next = Make<HintController>("Goal");
+        typeof(HintController).GetField("hintPrefab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(next, new GameObject("HintPrefab"));
+        Host.Frame();
+        Assert.Equal(bothActive ? 1 : 0, Host.Logs.FindAll(l => l.StartsWith("Error: ArgumentException")).Count);
         Assert.Equal(bothActive, !m.idHintsDifferent());
+        Assert.Equal(1, next.transform.childCount);
     }
 
     [Fact]

@@ -146,18 +146,16 @@ public partial class HudTests
         Assert.Equal((6, "6"), (PlayerPrefs.GetInt("coins"), Hud.rewardResultGoldHintLabel.text));
     }
 
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void LeavingAnEndlessRunMidwayShowsTheClaimButtonsInsteadOfQuitting(bool ended)
+    [Fact]
+    public void LeavingAnEndlessRunMidwayShowsTheClaimButtonsAndASecondTapQuits()
     {
         Build(10000, 3);
-        Gc.towerControll.endSecuence = ended;
         Hud.onHome();
         Host.Run(1.3f);
-        Assert.Equal((!ended, !ended, ended ? 1 : 0), (Gc.stop, On(Hud.claimDoubleOptions), Logged("CameraControll.onQuit")));
-        if (!ended)
-            Assert.True(Logged("TowerControll.looseSecuence") == 1 && Hud.messageText.text == "Claim your reward" && !On(Hud.repeatButon) && !On(Hud.exitButon));
+        Assert.Equal((true, true, 0), (Gc.stop, On(Hud.claimDoubleOptions), Logged("CameraControll.onQuit")));
+        Assert.True(Logged("TowerControll.looseSecuence") == 1 && Hud.messageText.text == "Claim your reward" && !On(Hud.repeatButon) && !On(Hud.exitButon));
+        Hud.onHome();
+        Assert.Equal(1, Logged("CameraControll.onQuit"));
     }
 
     [Fact]
@@ -251,14 +249,18 @@ public partial class HudTests
     }
 
     [Fact]
-    public void GoalsAreMappedIntoBothHintManagers()
+    public void GoalsAreMappedIntoBothHintManagersAndCountDownOncePerDecrease()
     {
         Build(2, 2);
         Hud.setConditions();
+        var broadcaster = Hud.mainContionManager.GetComponent<HintsManager>();
+        broadcaster._id = 9;
+        broadcaster._amount = 3;
+        broadcaster.decreaseHints();
         foreach (var m in new[] { Hud.mainContionManager, Hud.initialContionManager })
         {
             var h = m.GetComponent<HintsManager>().m_hintsArray;
-            Assert.Equal((8, "12", 9, "8"), (h[0].m_id, h[0].m_amountText.text, h[1].m_id, h[1].m_amountText.text));
+            Assert.Equal((8, "12", 9, "5"), (h[0].m_id, h[0].m_amountText.text, h[1].m_id, h[1].m_amountText.text));
             Assert.True(h[0].gameObject.activeSelf && h[1].gameObject.activeSelf && !h[2].gameObject.activeSelf);
         }
         Assert.Equal(1, Logged("CameraControll.mapLooseConditions"));

@@ -54,6 +54,8 @@ public partial class HudTests
         Gc.winChars = 10;
         Hud.requestExtraMoves();
         Assert.Equal((message, offer, five, !five), (Hud.noMoreMovesLabel.text, Hud.addFiveMovesLabel.text, On(Hud.plusFive), On(Hud.plusChance)));
+        Hud.addExtraMoves();
+        Assert.Equal(ranOut == "moves" ? 5 : -1, Moves);
     }
 
     [Fact]

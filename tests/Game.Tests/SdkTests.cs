@@ -196,9 +196,14 @@ public class SdkTests : SceneTest
     }
 
     [Fact]
-    public void ShopSellPaysInFenAndOnlyAPaidAnswerDeliversAndConfirmsOnce()
+    public void ShopSellPaysInFenAndOnlyAPaidAnswerDeliversAndConfirmsOnceWhileAnUnknownItemSendsNothing()
     {
         Launch();
+        int sent = AndroidActivity.Received.Count;
+        shop.loadingScreen.SetActive(false);
+        shop.setItem("coins_9");
+        shop.sell();
+        Assert.Equal((sent, false), (AndroidActivity.Received.Count, shop.loadingScreen.activeSelf));
         shop.setItem("bundle_1");
         shop.setCant(50);
         shop.sell();
