@@ -21,14 +21,6 @@ public class GameData : MonoBehaviour
         MarReceive.GetInstance().onPayCallbackEvent += onPayCallback;
     }
 
-    void OnDestroy()
-    {
-        if (MarReceive.instance != null)
-        {
-            MarReceive.instance.onPayCallbackEvent -= onPayCallback;
-        }
-    }
-
     /// <summary>
     /// Called by MarReceive.Result before the pay callback: the goods become the shop's item.
     /// </summary>

@@ -8,10 +8,6 @@ public partial class GameControll {
     public bool validExtraMove = true;
     public bool validFlashSale = false;
 
-    static GameControll() {
-        Host.Resetting += () => instance = null;
-    }
-
     public void calcStarsBonus() {
         Debug.Log("GameControll.calcStarsBonus stars " + stars);
     }

@@ -3,7 +3,8 @@
 // UnitySendMessage("MarReceive", "recieveMessageFromAndroid", json).
 using System;
 using System.Collections.Generic;
-using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -101,9 +102,8 @@ namespace UnityEngine
                     break;
                 case 2: // Pay
                     orders++;
-                    string pay = "{\"payResult\":" + PayAnswer + ",\"productId\":" + Quote(JsonString(msg, "ProductId"))
-                        + ",\"orderId\":" + Quote("order" + orders) + "}";
-                    replies.Add(Message(31, pay));
+                    string productId = JsonDocument.Parse(msg).RootElement.TryGetProperty("ProductId", out JsonElement id) ? id.GetString() : "";
+                    replies.Add(Message(31, JsonSerializer.Serialize(new { payResult = PayAnswer, productId, orderId = "order" + orders }, Plain)));
                     break;
                 case 3: // ShowInterVideo
                     replies.Add(Message(18, ""));
@@ -168,67 +168,11 @@ namespace UnityEngine
             });
         }
 
+        private static readonly JsonSerializerOptions Plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
         private static string Message(int type, string msg)
         {
-            return "{\"type\":" + type + ",\"msg\":" + Quote(msg) + "}";
-        }
-
-        private static string Quote(string s)
-        {
-            StringBuilder sb = new StringBuilder("\"");
-            foreach (char c in s)
-            {
-                switch (c)
-                {
-                    case '"': sb.Append("\\\""); break;
-                    case '\\': sb.Append("\\\\"); break;
-                    case '\n': sb.Append("\\n"); break;
-                    case '\r': sb.Append("\\r"); break;
-                    case '\t': sb.Append("\\t"); break;
-                    default:
-                        if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
-                        else sb.Append(c);
-                        break;
-                }
-            }
-            return sb.Append('"').ToString();
-        }
-
-        /// <summary>The string value of key in a flat JSON object, or "" if it has none.</summary>
-        private static string JsonString(string json, string key)
-        {
-            int i = json.IndexOf("\"" + key + "\"", StringComparison.Ordinal);
-            if (i < 0) return "";
-            i = json.IndexOf(':', i + key.Length + 2);
-            if (i < 0) return "";
-            i++;
-            while (i < json.Length && char.IsWhiteSpace(json[i])) i++;
-            if (i >= json.Length || json[i] != '"') return "";
-            StringBuilder sb = new StringBuilder();
-            for (i++; i < json.Length && json[i] != '"'; i++)
-            {
-                char c = json[i];
-                if (c != '\\' || i + 1 >= json.Length)
-                {
-                    sb.Append(c);
-                    continue;
-                }
-                char e = json[++i];
-                switch (e)
-                {
-                    case 'n': sb.Append('\n'); break;
-                    case 'r': sb.Append('\r'); break;
-                    case 't': sb.Append('\t'); break;
-                    case 'b': sb.Append('\b'); break;
-                    case 'f': sb.Append('\f'); break;
-                    case 'u':
-                        sb.Append((char)Convert.ToInt32(json.Substring(i + 1, 4), 16));
-                        i += 4;
-                        break;
-                    default: sb.Append(e); break;
-                }
-            }
-            return sb.ToString();
+            return JsonSerializer.Serialize(new { type, msg }, Plain);
         }
     }
 }

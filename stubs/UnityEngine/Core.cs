@@ -229,11 +229,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float timeScale = 1f;
     }
 
     public static class Debug
@@ -272,13 +269,11 @@ namespace UnityEngine
 
         public static void AddUpdater(Func<float, bool> step) { newUpdaters.Add(step); }
 
-        /// <summary>Runs one frame: Start, Update, invokes, coroutines, updaters, LateUpdate, then the destroys due.</summary>
+        /// <summary>Runs one frame: Start, Update, invokes, coroutines, updaters, then the destroys due.</summary>
         public static void Frame(float dt = 1f / 60f)
         {
             FinishLoading();
-            Time.unscaledDeltaTime = dt;
-            Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledTime += dt;
+            Time.deltaTime = dt;
             Time.time += Time.deltaTime;
             Time.frameCount++;
             updaters.AddRange(newUpdaters);
@@ -302,7 +297,6 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
             foreach (var step in updaters.ToList())
                 if (!step(Time.deltaTime)) updaters.Remove(step);
-            foreach (Behaviour b in Live()) if (b.started && b.isActiveAndEnabled) Logged(() => Message(b, "LateUpdate"));
             foreach (var d in destroyQueue.Where(d => d.due <= Time.time).ToList())
             {
                 destroyQueue.Remove(d);
@@ -359,9 +353,8 @@ namespace UnityEngine
             newUpdaters.Clear();
             Logs.Clear();
             loading = true;
-            Time.time = Time.unscaledTime = 0;
+            Time.time = 0;
             Time.frameCount = 0;
-            Time.timeScale = 1f;
             Application.ResetState();
             Resetting?.Invoke();
         }

@@ -88,12 +88,11 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool allowSceneActivation = true;
-        public float progress { get; internal set; }
         public bool isDone { get; internal set; }
     }
 
     /// <summary>A real HTTP GET. The setting <see cref="HostMap"/> sends a host name to another address.</summary>
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         public static readonly Dictionary<string, string> HostMap = new Dictionary<string, string>();
         static readonly HttpClient client = new HttpClient();
@@ -102,7 +101,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             var uri = new UriBuilder(url);
             string target;
             if (HostMap.TryGetValue(uri.Host, out target))
@@ -114,7 +112,6 @@ namespace UnityEngine
             request = client.GetAsync(uri.Uri);
         }
 
-        public string url { get; }
         public override bool keepWaiting { get { return !isDone; } }
         public bool isDone { get { return request.IsCompleted; } }
         public string error
@@ -135,7 +132,6 @@ namespace UnityEngine
             }
         }
         public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
-        public void Dispose() { }
     }
 }
 
@@ -185,13 +181,11 @@ namespace UnityEngine.SceneManagement
             foreach (var p in pending.ToList())
             {
                 if (p.frame >= Time.frameCount) continue;
-                p.op.progress = 0.9f;
                 if (!p.op.allowSceneActivation) continue;
                 pending.Remove(p);
                 if (p.mode == LoadSceneMode.Single) Host.UnloadScene();
                 if (p.mode == LoadSceneMode.Single) active = p.scene;
                 Loaded.Add(p.scene.name);
-                p.op.progress = 1f;
                 p.op.isDone = true;
                 Debug.Log("SceneManager: loaded " + p.scene.name);
                 sceneLoaded?.Invoke(p.scene, p.mode);

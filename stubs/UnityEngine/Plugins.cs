@@ -66,8 +66,6 @@ namespace SRF
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-
     public enum PurchaseProcessingResult { Complete, Pending }
 
     public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, UserCancelled, PaymentDeclined, Unknown }
@@ -94,28 +92,22 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; private set; }
-        public ProductType type { get; private set; }
 
-        public ProductDefinition(string id, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
     }
 
     public class ProductMetadata
     {
         public string localizedPriceString { get; internal set; }
-        public string localizedTitle { get; internal set; }
-        public string localizedDescription { get; internal set; }
         public string isoCurrencyCode { get; internal set; }
         public decimal localizedPrice { get; internal set; }
 
-        public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
+        public ProductMetadata(string priceString, string currencyCode, decimal localizedPrice)
         {
             localizedPriceString = priceString;
-            localizedTitle = title;
-            localizedDescription = description;
             isoCurrencyCode = currencyCode;
             this.localizedPrice = localizedPrice;
         }
@@ -165,11 +157,9 @@ namespace UnityEngine.Purchasing
 
         public ProductCollection products { get { return collection; } }
 
-        public Product AddProduct(string id, string localizedPriceString, decimal localizedPrice, string isoCurrencyCode = "USD",
-            ProductType type = ProductType.Consumable)
+        public Product AddProduct(string id, string localizedPriceString, decimal localizedPrice, string isoCurrencyCode = "USD")
         {
-            Product product = new Product(new ProductDefinition(id, type),
-                new ProductMetadata(localizedPriceString, id, "", isoCurrencyCode, localizedPrice));
+            Product product = new Product(new ProductDefinition(id), new ProductMetadata(localizedPriceString, isoCurrencyCode, localizedPrice));
             collection.Add(product);
             return product;
         }
