@@ -155,14 +155,7 @@ namespace UnityEngine
                         continue;
                     }
                     Debug.Log("Android -> " + json);
-                    try
-                    {
-                        target.SendMessage("recieveMessageFromAndroid", json);
-                    }
-                    catch (Exception e)
-                    {
-                        Debug.LogError((e.InnerException ?? e).ToString());
-                    }
+                    Host.Logged(() => target.SendMessage("recieveMessageFromAndroid", json));
                 }
                 return false;
             });

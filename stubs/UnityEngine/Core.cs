@@ -305,7 +305,7 @@ namespace UnityEngine
         }
 
         // The engine logs a script's exception in a message it calls, ends that coroutine, and goes on with the frame.
-        static void Logged(Action message, Coroutine routine = null)
+        internal static void Logged(Action message, Coroutine routine = null)
         {
             try { message(); }
             catch (Exception e)
