@@ -117,27 +117,25 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        private static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
-
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
             Vector3 from = Vector3.zero;
             return new Tweener(() => target, duration, () => from = target.localScale,
-                (t, done) => target.localScale = done ? endValue : Lerp(from, endValue, t));
+                (t, done) => target.localScale = done ? endValue : Vector3.LerpUnclamped(from, endValue, t));
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             Vector3 from = Vector3.zero;
             return new Tweener(() => target, duration, () => from = target.position,
-                (t, done) => target.position = done ? endValue : Lerp(from, endValue, t));
+                (t, done) => target.position = done ? endValue : Vector3.LerpUnclamped(from, endValue, t));
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             Vector3 from = Vector3.zero;
             return new Tweener(() => target, duration, () => from = target.localPosition,
-                (t, done) => target.localPosition = done ? endValue : Lerp(from, endValue, t));
+                (t, done) => target.localPosition = done ? endValue : Vector3.LerpUnclamped(from, endValue, t));
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
@@ -274,7 +272,7 @@ public static class iTween
                 if (args.ContainsKey("y")) to.y = Convert.ToSingle(args["y"]);
                 if (args.ContainsKey("z")) to.z = Convert.ToSingle(args["z"]);
             },
-            (t, done) => tr.localScale = done ? to : from + (to - from) * t);
+            (t, done) => tr.localScale = done ? to : Vector3.LerpUnclamped(from, to, t));
     }
 
     /// <summary>
