@@ -2,9 +2,11 @@
 // Camera, Graphics, Gizmos, textures, Sprite, Resources, TextAsset, Animator and audio. Nothing is drawn
 // or heard: values are kept, and calls are recorded or logged so a run can be read off.
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.IO.Hashing;
 using System.Linq;
 using System.Text;
 
@@ -390,25 +392,22 @@ namespace UnityEngine
     static class Png
     {
         static readonly byte[] Signature = { 137, 80, 78, 71, 13, 10, 26, 10 };
-        static uint[] crcTable;
 
         internal static bool Size(byte[] data, out int width, out int height)
         {
             width = height = 0;
             if (data == null || data.Length < 24 || !data.Take(8).SequenceEqual(Signature)) return false;
             if (Encoding.ASCII.GetString(data, 12, 4) != "IHDR") return false;
-            width = BigEndian(data, 16);
-            height = BigEndian(data, 20);
+            width = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(16));
+            height = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20));
             return true;
         }
-
-        static int BigEndian(byte[] d, int i) { return d[i] << 24 | d[i + 1] << 16 | d[i + 2] << 8 | d[i + 3]; }
 
         internal static byte[] Blank(int width, int height)
         {
             var header = new byte[13];
-            Put(header, 0, (uint)width);
-            Put(header, 4, (uint)height);
+            BinaryPrimitives.WriteInt32BigEndian(header, width);
+            BinaryPrimitives.WriteInt32BigEndian(header.AsSpan(4), height);
             header[8] = 8;   // bits per channel
             header[9] = 6;   // RGBA
             byte[] rows = new byte[(width * 4 + 1) * height];   // filter 0 and zero pixels on each row
@@ -422,35 +421,15 @@ namespace UnityEngine
             return png.ToArray();
         }
 
-        static void Put(byte[] d, int i, uint v) { d[i] = (byte)(v >> 24); d[i + 1] = (byte)(v >> 16); d[i + 2] = (byte)(v >> 8); d[i + 3] = (byte)v; }
-
         static void Chunk(Stream s, string type, byte[] data)
         {
-            var len = new byte[4];
-            Put(len, 0, (uint)data.Length);
-            s.Write(len, 0, 4);
+            var number = new byte[4];
+            BinaryPrimitives.WriteInt32BigEndian(number, data.Length);
+            s.Write(number, 0, 4);
             byte[] body = Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
             s.Write(body, 0, body.Length);
-            var crc = new byte[4];
-            Put(crc, 0, Crc(body));
-            s.Write(crc, 0, 4);
-        }
-
-        static uint Crc(byte[] bytes)
-        {
-            if (crcTable == null)
-            {
-                crcTable = new uint[256];
-                for (uint n = 0; n < 256; n++)
-                {
-                    uint c = n;
-                    for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-                    crcTable[n] = c;
-                }
-            }
-            uint crc = 0xFFFFFFFFu;
-            foreach (byte b in bytes) crc = crcTable[(crc ^ b) & 0xFF] ^ (crc >> 8);
-            return crc ^ 0xFFFFFFFFu;
+            BinaryPrimitives.WriteUInt32BigEndian(number, Crc32.HashToUInt32(body));
+            s.Write(number, 0, 4);
         }
     }
 
