@@ -7,13 +7,6 @@ using Xunit;
 /// <summary>The visual effects (jobs 34-47), placed on objects as their prefabs hold them, run through Host.</summary>
 public class EffectTests : SceneTest
 {
-    // Sets a serialized field as the prefab holds it.
-    static T Set<T>(T target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-        return target;
-    }
-
     static AnimationCurve Linear(float from, float to)
     {
         return new AnimationCurve(new Keyframe(0, from, to - from, to - from), new Keyframe(1, to, to - from, to - from));

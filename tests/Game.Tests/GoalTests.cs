@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -90,8 +89,7 @@ public class GoalTests : SceneTest
     {
         var m = Manager((22, 4), (22, 2));
         m.m_hintsArray[1].gameObject.SetActive(bothActive);
-        var next = Make<HintController>("Goal");
-        typeof(HintController).GetField("hintPrefab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(next, new GameObject("HintPrefab"));
+        var next = Set(Make<HintController>("Goal"), "hintPrefab", new GameObject("HintPrefab"));
         Host.Frame();
         Assert.Equal(bothActive ? 1 : 0, Host.Logs.FindAll(l => l.StartsWith("Error: ArgumentException")).Count);
         Assert.Equal(bothActive, !m.idHintsDifferent());
@@ -105,7 +103,7 @@ public class GoalTests : SceneTest
         prefab.SetActive(false);
         var c = Make<HintController>("Goal");
         c.transform.position = new Vector3(3, 4, 0);
-        typeof(HintController).GetField("hintPrefab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, prefab);
+        Set(c, "hintPrefab", prefab);
         Host.Frame();
         var hint = c.transform.GetChild(0);
         Assert.Equal(1, c.transform.childCount);

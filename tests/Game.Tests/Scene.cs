@@ -23,6 +23,13 @@ public abstract class SceneTest
         return go.AddComponent<T>();
     }
 
+    // Sets a serialized field as the prefab holds it.
+    protected static T Set<T>(T target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+        return target;
+    }
+
     /// <summary>
     /// Gives every empty object field of a component an object of its own, as the scene file would: game components get
     /// theirs in turn down to depth, and extra names the components the scene puts beside the one a field names.
