@@ -12,7 +12,9 @@ public class ExampleAds : ADListener
         if (instance != null && instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
+        instance = this;
 
         // The listener is registered before the loads below, so their loaded or failed callbacks
         // have somewhere to go.
@@ -33,12 +35,12 @@ public class ExampleAds : ADListener
         {
             // The lookup is by object name, so the scene object must be called exactly
             // "ExampleAds".
-            instance = GameObject.Find("ExampleAds").GetComponent<ExampleAds>();
-            UnityEngine.Debug.Log(instance.name);
+            instance = GameObject.Find("ExampleAds")?.GetComponent<ExampleAds>();
             if (instance == null)
             {
-                instance = new ExampleAds();
+                instance = new GameObject("ExampleAds").AddComponent<ExampleAds>();
             }
+            UnityEngine.Debug.Log(instance.name);
         }
         return instance;
     }
@@ -194,16 +196,18 @@ public class ExampleAds : ADListener
     {
 
         UnityEngine.Debug.Log("RewardVideoonClosed回调调用");
-        // Starts the next load as soon as a video closes, so a later ShowReward finds one ready.
+        // Each loaded video is shown once. The next load starts as soon as a video closes, so a
+        // later ShowReward finds one ready.
+        isLoadReward = false;
         LoadReward();
     }
 
     public override void RewardVideoonFailed()
     {
         UnityEngine.Debug.Log("RewardVideoonFailed回调调用");
-        // Needs a scene object named "VideoAdButton". Passing false tells its VideoAd that no
-        // reward is due.
-        if (GameObject.Find("VideoAdButton").GetComponent<VideoAd>())
+        // A scene object named "VideoAdButton" hears of it, if there is one. Passing false tells
+        // its VideoAd that no reward is due.
+        if (GameObject.Find("VideoAdButton")?.GetComponent<VideoAd>())
         {
             GameObject.Find("VideoAdButton").GetComponent<VideoAd>().U8ShowAd(false);
         }

@@ -21,9 +21,9 @@ public class ExampleGifts : GiftListener
 
     public void GetGift()
     {
-        // This reads the text the component displays, trimmed. An empty entry is still sent as an
+        // This reads the text the player entered, trimmed. An empty entry is still sent as an
         // empty code.
-        string code = InputField.textComponent.text;
+        string code = InputField.text;
 
         //去掉前后空格
         code = code.Trim();

@@ -29,14 +29,18 @@ public class FriendItemPF : MonoBehaviour {
 
         if (lpPics.ContainsKey(_facebookID)) {
             friendPic = lpPics[_facebookID];
-            _profilePic.sprite = Sprite.Create(friendPic, new Rect(0.0f, 0.0f, 8, 8), new Vector2());
+            _profilePic.sprite = Sprite.Create(friendPic, new Rect(0.0f, 0.0f, friendPic.width, friendPic.height), new Vector2());
         }
 
-        // The cached picture is always downloaded again, and the result replaces the image on the
-        // disk and on screen.
+        // The cached picture is always downloaded again, and a good download replaces the image on
+        // the disk and on screen.
         var www = new WWW("http://graph.facebook.com/" + _facebookID + "/picture?type=square&height=70&width=70");
 
         yield return www;
+
+        if (!string.IsNullOrEmpty(www.error)) {
+            yield break;
+        }
 
         friendPic = new Texture2D(70, 70);
         www.LoadImageIntoTexture(friendPic);
@@ -46,6 +50,6 @@ public class FriendItemPF : MonoBehaviour {
         // The file name is the id, which the manager later parses to rebuild the cache keys.
         File.WriteAllBytes(Path.Combine(Application.temporaryCachePath, _facebookID + ".png"), bytes);
 
-        _profilePic.sprite = Sprite.Create(friendPic, new Rect(0.0f, 0.0f, 8, 8), new Vector2());
+        _profilePic.sprite = Sprite.Create(friendPic, new Rect(0.0f, 0.0f, friendPic.width, friendPic.height), new Vector2());
     }
 }

@@ -1267,8 +1267,8 @@ public class GameHuds : MonoBehaviour {
     {
         if (!GameControll.instance.towerControll.skipEndingCelebrationFlag) {
             yield return new WaitForSeconds(t);
-            GameControll.instance.towerControll.crownInstance.GetComponent<CrownControll>().winBox.GetComponent<WinBox>().winWindowSecuence();
             if (!GameControll.instance.towerControll.skipEndingCelebrationFlag) {
+                GameControll.instance.towerControll.crownInstance.GetComponent<CrownControll>().winBox.GetComponent<WinBox>().winWindowSecuence();
                 GameControll.instance.cameraControll.saveData();
                 onPause();
                 StartCoroutine(triggerStars(0.5f));
@@ -1373,7 +1373,7 @@ public class GameHuds : MonoBehaviour {
         staminaDrainSpark = true;
         iTween.ValueTo(staminaDrain.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.2f, "onupdatetarget", staminaDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutCubic));
         yield return new WaitForSeconds(0.2f);
-        iTween.ValueTo(staminaDepleated.gameObject, iTween.Hash("from", 1f, "to", 0f, "time", 0.2f, "onupdatetarget", staminaDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeInCubic));
+        iTween.ValueTo(staminaDrain.gameObject, iTween.Hash("from", 1f, "to", 0f, "time", 0.2f, "onupdatetarget", staminaDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeInCubic));
         yield return new WaitForSeconds(0.8f);
         staminaDrainSpark = false;
     }
@@ -1387,9 +1387,9 @@ public class GameHuds : MonoBehaviour {
 
     IEnumerator healtDrainSparkCoroutine() {
         healthDrainSpark = true;
-        iTween.ValueTo(staminaDrain.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.2f, "onupdatetarget", healthDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutCubic));
+        iTween.ValueTo(healthDrain.gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 0.2f, "onupdatetarget", healthDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeOutCubic));
         yield return new WaitForSeconds(0.2f);
-        iTween.ValueTo(staminaDepleated.gameObject, iTween.Hash("from", 1f, "to", 0f, "time", 0.2f, "onupdatetarget", healthDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeInCubic));
+        iTween.ValueTo(healthDrain.gameObject, iTween.Hash("from", 1f, "to", 0f, "time", 0.2f, "onupdatetarget", healthDrain.gameObject, "onupdate", "tweenOnUpdateCallBack", "easetype", iTween.EaseType.easeInCubic));
         yield return new WaitForSeconds(0.8f);
         healthDrainSpark = false;
     }

@@ -42,6 +42,8 @@ public class Hint : MonoBehaviour{
 	void OnDisable ()
 	{
 		HintsManager.onDecrease -= decreaseCountHint;
+		// Disabling stops a waiting setNewValCoroutine, so the next decrease must not find it busy.
+		_animationBusy = false;
 	}
 
 	void Awake(){

@@ -59,8 +59,9 @@ public class HintsManager : MonoBehaviour{
 	}
 
 	public void decreaseHints(){
-		// Throws NullReferenceException when no hint is enabled to subscribe.
-		onDecrease(_id, _amount);
+		// Does nothing when no hint is enabled to subscribe.
+		if(onDecrease != null)
+			onDecrease(_id, _amount);
 	}
 
 	/// <summary>

@@ -23,10 +23,10 @@ public class MarReceive : MonoBehaviour
         if (instance == null)
         {
             // The lookup is by the object name that Awake sets.
-            instance = GameObject.Find("MarReceive").GetComponent<MarReceive>();
+            instance = GameObject.Find("MarReceive")?.GetComponent<MarReceive>();
             if (instance == null)
             {
-                instance = new MarReceive();
+                instance = new GameObject("MarReceive").AddComponent<MarReceive>();
             }
         }
         return instance;
@@ -88,6 +88,10 @@ public class MarReceive : MonoBehaviour
         {
             Destroy(this.gameObject);
         }
+        else
+        {
+            instance = this;
+        }
 
 
     }
@@ -117,12 +121,12 @@ public class MarReceive : MonoBehaviour
         // GameData is told about the goods ID whatever the result code is, before subscribers hear
         // of it.
         gameData.responceData(goodsId);
-        onPayCallbackEvent(result, goodsId,orderId);
+        onPayCallbackEvent?.Invoke(result, goodsId,orderId);
     }
     //兑换返回值
     public void U8GiftResult(int propNumber, string propType, string msg)
     {
-        onGiftExchangeEvent(propNumber, propType, msg);
+        onGiftExchangeEvent?.Invoke(propNumber, propType, msg);
     }
 
     public void Dowork(int Type,string msg)

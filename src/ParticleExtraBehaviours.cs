@@ -27,6 +27,10 @@ public class ParticleExtraBehaviours : MonoBehaviour {
     public void InstanciateUiObject(Sprite sprite) {
         //Certifica-se que o Canvas exista no scene
         if(uiCanvas != null) {
+            // An icon made earlier goes, so the particle keeps only one.
+            if(uiImageInstance != null) {
+                Destroy(uiImageInstance.gameObject);
+            }
             //Instancia o objeto
             uiImageInstance = Instantiate(uiPrefab, uiCanvas, false);
             //Atribui o sprite

@@ -113,9 +113,9 @@ public class ParticlePath : MonoBehaviour {
     }
 
     IEnumerator BaseCorrutine() {
-        // The loop flag is read once per cycle, so clearing it stops the effect only after the
-        // current cycle ends.
-        while (loop) {
+        // One cycle always plays. The loop flag is read at the end of each cycle, so clearing it
+        // stops the effect only after the current cycle ends.
+        do {
             ChangeState(Fade(0, 1, fadeDuration));
             startDelay = Random.Range(startDelayRange.x, startDelayRange.y);
             // The next state starts only after the fade-in and a random delay have both passed.
@@ -135,7 +135,7 @@ public class ParticlePath : MonoBehaviour {
             transform.localRotation = Quaternion.Euler(SetAxisValueByCurve(2, zRotationCurve, 0, transform.localRotation.eulerAngles, endZRotation));
             systemDuration = Random.Range(systemDurationRange.x, systemDurationRange.y);
             yield return null;
-        }
+        } while (loop);
     }
 
     IEnumerator Fade(float currentAlpha, float targetAlpha, float duration) {

@@ -64,6 +64,8 @@ public class PrivacityScript : MonoBehaviour
 
     public void playGame()
     {
+        // One tap is enough: a second one during the wait would load the comic twice.
+        playEnable.interactable = false;
         StartCoroutine(loadGameCoroutine());
 
     }

@@ -19,14 +19,14 @@ public class SpriteCircle : MonoBehaviour {
 
     void Awake() {
         spriteRenderer = GetComponentInChildren<SpriteRenderer>();
+        originalPos = transform.localPosition;
     }
 
     // Use this for initialization
     void Start() {
         // The offset is applied once, in local space, and is not undone by OnEnable.
         this.spriteRenderer.transform.Translate(offset);
-        // This is captured in Start, which runs after the first OnEnable, so that first reset uses
-        // the zero vector.
+        // Awake captured it for the first OnEnable; it is captured again here, after the offset.
         originalPos = transform.localPosition;
         if(particlePivot != null) {
             particlePivot.transform.Translate(offset);
@@ -40,6 +40,10 @@ public class SpriteCircle : MonoBehaviour {
         isPlaying = true;
         transform.localRotation = Quaternion.identity;
         transform.localPosition = originalPos;
+        if(!isTest) {
+            var main = spiral.main;
+            main.loop = true;
+        }
     }
 
     // Update is called once per frame
@@ -49,8 +53,8 @@ public class SpriteCircle : MonoBehaviour {
 
         timer += Time.deltaTime * timerMult;
 
-        // Looping stops shortly before the cycle ends so the spiral can die out on its own. The
-        // loop flag is never set back on, even after re-enabling.
+        // Looping stops shortly before the cycle ends so the spiral can die out on its own.
+        // OnEnable sets it back on for the next play.
         if(timer > 0.8f && !isTest) {
             var main = spiral.main;
             main.loop = false;

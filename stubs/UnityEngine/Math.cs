@@ -265,7 +265,10 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public Rect(float x, float y, float width, float height) { }
+        public Rect(float x, float y, float width, float height) { this.width = width; this.height = height; }
+
+        public float width { get; }
+        public float height { get; }
     }
 
     public struct Keyframe

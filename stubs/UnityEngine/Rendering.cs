@@ -333,6 +333,7 @@ namespace UnityEngine
         static Graphics() { Host.Resetting += Blits.Clear; }
 
         public static void Blit(Texture source, RenderTexture dest, Material mat) { Blits.Add((source, dest, mat)); }
+        public static void Blit(Texture source, RenderTexture dest) { Blits.Add((source, dest, null)); }
     }
 
     /// <summary>Each drawing is recorded in Drawn with the colour of the moment ("line": from, to; "wiresphere": centre, radius).</summary>
@@ -438,10 +439,11 @@ namespace UnityEngine
         Sprite() { }
 
         public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture };
+            return new Sprite { texture = texture, rect = rect };
         }
     }
 

@@ -164,6 +164,9 @@ namespace UnityEngine.UI
             get { return m_TextComponent; }
             set { m_TextComponent = value; }
         }
+
+        /// <summary>What was typed, whatever textComponent shows of it.</summary>
+        public string text { get; set; } = "";
     }
 
     public class Outline : UIBehaviour

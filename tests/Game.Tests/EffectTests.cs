@@ -151,20 +151,28 @@ public class EffectTests : SceneTest
         Near(-10f, axes[cosAxis].Evaluate(0.5f));
     }
 
-    [Fact]
-    public void ParticlePathFadesInWalksThePathFadesOutAndStartsOver()
+    static SpriteRenderer Leaf(string name, bool loop)
     {
-        var leaf = Make<SpriteRenderer>("Leaf");
+        var leaf = Make<SpriteRenderer>(name);
         var path = leaf.gameObject.AddComponent<ParticlePath>();
         Set(path, "pathPoints", new[] { Point("A", 0, 0), Point("B", 10, 0), Point("C", 10, 10) });
         Set(Set(Set(path, "timeCurve", Linear(0, 1)), "yPosCurve", new AnimationCurve()), "zRotationCurve", Linear(0, 1));
-        Set(Set(Set(path, "endZRotationRange", new Vector2(90, 90)), "systemDurationRange", new Vector2(1, 1)), "loop", true);
+        Set(Set(Set(path, "endZRotationRange", new Vector2(90, 90)), "systemDurationRange", new Vector2(1, 1)), "loop", loop);
         Set(path, "pathDuration", 1f);
+        return leaf;
+    }
+
+    [Fact]
+    public void ParticlePathFadesInWalksThePathFadesOutAndStartsOver()
+    {
+        var leaf = Leaf("Leaf", true);
+        var once = Leaf("Once", false);
         Host.Frame();
         Assert.InRange(leaf.color.a, 0.01f, 0.2f);
         Host.Run(0.49f);   // 0.25 s fade-in, then a quarter of the walk: halfway from A to B
         Near(1f, leaf.color.a);
         Near(new Vector3(5, 0, 0), leaf.transform.position, 0.2f);
+        Near(new Vector3(5, 0, 0), once.transform.position, 0.2f);
         Near(22.5f, leaf.transform.eulerAngles.z, 1f);
         Host.Run(1f);
         Near(new Vector3(10, 10, 0), leaf.transform.position);
@@ -175,6 +183,9 @@ public class EffectTests : SceneTest
         Near(Vector3.zero, leaf.transform.position);
         Near(0f, leaf.transform.eulerAngles.z);
         Assert.InRange(leaf.color.a, 0f, 0.2f);
+        Host.Run(0.5f);
+        Assert.True(leaf.color.a > 0.9f);
+        Assert.Equal(0f, once.color.a);
     }
 
     SpriteCircle Circle(string name, bool isTest)
@@ -192,9 +203,12 @@ public class EffectTests : SceneTest
         Make<Camera>("Main Camera").tag = "MainCamera";
         var circle = Circle("Circle", false);
         var test = Circle("Test", true);
+        var placed = Circle("Placed", false);
+        placed.transform.localPosition = new Vector3(3, 0, 0);
         var sprite = circle.GetComponentInChildren<SpriteRenderer>();
         Host.Run(0.5f);
         Near(new Vector3(0, 0.5f, 0), circle.transform.localPosition);
+        Near(new Vector3(3, 0.5f, 0), placed.transform.localPosition);
         Near(45f, circle.transform.localEulerAngles.y);
         Host.Run(0.35f);
         Assert.False(circle.GetComponentInChildren<ParticleSystem>().main.loop);
@@ -238,6 +252,10 @@ public class EffectTests : SceneTest
         coin.transform.position = new Vector3(30, 20, 0);
         Host.Frame();
         Near(new Vector3(30, 20, 0), icon.transform.position);
+        coin.gameObject.SetActive(false);
+        coin.gameObject.SetActive(true);
+        Host.Frame();
+        icon = Assert.Single(game.cameraControll.gameHuds.GetComponentsInChildren<ParticleFollower>());
         Object.Destroy(coin.gameObject);
         Host.Run(2 / 60f);
         Assert.False(icon);
@@ -349,7 +367,7 @@ public class EffectTests : SceneTest
         RenderTexture src = new RenderTexture(8, 8, 0), dest = new RenderTexture(8, 8, 0);
         Host.Send(shield.gameObject, "OnRenderImage", src, dest);
         Host.Send(plain.gameObject, "OnRenderImage", src, dest);
-        Assert.Equal(new[] { ((Texture)src, dest, shield.effectMaterial) }, Graphics.Blits);
+        Assert.Equal(new[] { ((Texture)src, dest, shield.effectMaterial), (src, dest, null) }, Graphics.Blits);
         shield.FinishEffect();
         Host.Frame();
         Assert.False(shield.enabled || animator.enabled);

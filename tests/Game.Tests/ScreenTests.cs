@@ -308,11 +308,18 @@ public class ScreenTests : SceneTest
         Assert.False(w.windowPanel2.activeSelf);
     }
 
+    static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action after)
+    {
+        yield return routine;
+        after();
+    }
+
     [Fact]
     public void FriendsPicturesAreDownloadedToTheCacheAndReloadedById()
     {
         var png = new Texture2D(5, 5).EncodeToPNG();
         var asked = new List<string>();
+        bool failing = false;
         var tcp = new TcpListener(IPAddress.Loopback, 0);
         tcp.Start();
         int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
@@ -325,7 +332,8 @@ public class ScreenTests : SceneTest
                 while (true) {
                     var c = server.GetContext();
                     lock (asked) asked.Add(c.Request.Url.AbsolutePath);
-                    c.Response.OutputStream.Write(png);
+                    if (failing) c.Response.StatusCode = 404;
+                    else c.Response.OutputStream.Write(png);
                     c.Response.Close();
                 }
             } catch (Exception) { }
@@ -345,7 +353,7 @@ public class ScreenTests : SceneTest
                 Host.Frame();
                 Thread.Sleep(5);
             }
-            Assert.All(friends, f => Assert.Equal(5, f._profilePic.sprite.texture.width));
+            Assert.All(friends, f => Assert.Equal((5, 5f, 5f), (f._profilePic.sprite.texture.width, f._profilePic.sprite.rect.width, f._profilePic.sprite.rect.height)));
             Assert.Equal(new[] { "/1001/picture", "/1002/picture" }, asked.OrderBy(a => a));
             Assert.True(File.Exists(Path.Combine(Application.temporaryCachePath, "1002.png")));
 
@@ -353,6 +361,18 @@ public class ScreenTests : SceneTest
             Host.Frame();
             Assert.Equal(new[] { "1001", "1002" }, manager.m_localProfilePics.Keys.OrderBy(k => k));
             Assert.Equal(png, manager.m_localProfilePics["1001"].EncodeToPNG());
+
+            // A failed download keeps the cached picture on the disk and on screen.
+            failing = true;
+            bool done = false;
+            friends[0].StartCoroutine(Then(friends[0].getFBPicture(), () => done = true));
+            for (int i = 0; i < 500 && !done; i++) {
+                Host.Frame();
+                Thread.Sleep(5);
+            }
+            Assert.True(done);
+            Assert.Equal(png, File.ReadAllBytes(Path.Combine(Application.temporaryCachePath, "1001.png")));
+            Assert.Same(manager.m_localProfilePics["1001"], friends[0]._profilePic.sprite.texture);
         } finally {
             WWW.HostMap.Remove("graph.facebook.com");
             server.Stop();

@@ -75,7 +75,8 @@ public class SdkTests : SceneTest
     public void IncomingMessagesReachTheListenerOfTheirCode()
     {
         bool? paid = null;
-        Launch();
+        Launch(() => sdk.Result(0, "coins_2", "o0"));
+        Assert.Equal("coins_2", SellItemIAP_Promo.item);
         sdk.onPayCallbackEvent += (result, goods, order) => paid = result == 1 && goods == "coins_1" && order == "o1";
 
         Send("{\"type\":3,\"msg\":\"\"}");
@@ -136,6 +137,28 @@ public class SdkTests : SceneTest
         ads.ShowReward();
         ads.ShowSplash();
         Assert.Equal(new[] { (3, ""), (13, ""), (5, ""), (11, "") }, AndroidActivity.Received);
+        Send("{\"type\":22,\"msg\":\"\"}");
+        Assert.Equal((14, ""), Last);
+
+        // A second ExampleAds goes at its start, without taking the callbacks or loading.
+        Host.Run(2 / 60f);
+        AndroidActivity.Received.Clear();
+        var second = Make<ExampleAds>("ExampleAds");
+        Host.Frame();
+        Assert.False(second);
+        Assert.Empty(AndroidActivity.Received);
+    }
+
+    [Fact]
+    public void WithoutTheirSceneObjectsTheBridgeAndTheAdsAreMadeAndWork()
+    {
+        ExampleAds ads = ExampleAds.GetInstance();
+        Assert.Equal("MarReceive", MarReceive.GetInstance().name);
+        Host.Frame();
+        Assert.Equal(new[] { (14, ""), (13, "") }, AndroidActivity.Received);
+        Host.Frame();
+        ads.Showinter();
+        Assert.Equal((3, ""), Last);
     }
 
     [Fact]
@@ -151,6 +174,9 @@ public class SdkTests : SceneTest
         Assert.Equal((5, ""), Last);
         Host.Frame();
         Assert.Equal(before + 5, (int)moves["moves"]);
+        AndroidActivity.Received.Clear();
+        hud.ShowAd();
+        Assert.Equal(new[] { (14, "") }, AndroidActivity.Received);
         Assert.DoesNotContain(Host.Logs, l => l.StartsWith("Error"));
     }
 
@@ -173,7 +199,8 @@ public class SdkTests : SceneTest
     public void GiftCodeIsSentTrimmedAndTheRefusalShowsTheFailureTextThenClears()
     {
         Launch();
-        gifts.InputField.textComponent.text = "  ABC \n";
+        gifts.InputField.text = "  ABC \n";
+        gifts.InputField.textComponent.text = "******";
         gifts.btnGetGift.onClick.Invoke();
         exchange.reqeustGiftExchange(" XYZ ");
         Assert.Equal(new[] { (6, "ABC"), (6, "XYZ") }, AndroidActivity.Received.Skip(AndroidActivity.Received.Count - 2));
