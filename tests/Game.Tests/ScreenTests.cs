@@ -347,12 +347,15 @@ public class ScreenTests : SceneTest
                 f._profilePic = Make<Image>("Pic", f.transform);
                 return f;
             }).ToList();
+            void Until(Func<bool> ready) {
+                for (int i = 0; i < 500 && !ready(); i++) {
+                    Host.Frame();
+                    Thread.Sleep(5);
+                }
+            }
             Host.Frame();
             friends.ForEach(f => f.StartCoroutine(f.getFBPicture()));
-            for (int i = 0; i < 500 && friends.Any(f => f._profilePic.sprite == null); i++) {
-                Host.Frame();
-                Thread.Sleep(5);
-            }
+            Until(() => friends.All(f => f._profilePic.sprite != null));
             Assert.All(friends, f => Assert.Equal((5, 5f, 5f), (f._profilePic.sprite.texture.width, f._profilePic.sprite.rect.width, f._profilePic.sprite.rect.height)));
             Assert.Equal(new[] { "/1001/picture", "/1002/picture" }, asked.OrderBy(a => a));
             Assert.True(File.Exists(Path.Combine(Application.temporaryCachePath, "1002.png")));
@@ -366,10 +369,7 @@ public class ScreenTests : SceneTest
             failing = true;
             bool done = false;
             friends[0].StartCoroutine(Then(friends[0].getFBPicture(), () => done = true));
-            for (int i = 0; i < 500 && !done; i++) {
-                Host.Frame();
-                Thread.Sleep(5);
-            }
+            Until(() => done);
             Assert.True(done);
             Assert.Equal(png, File.ReadAllBytes(Path.Combine(Application.temporaryCachePath, "1001.png")));
             Assert.Same(manager.m_localProfilePics["1001"], friends[0]._profilePic.sprite.texture);
