@@ -55,8 +55,8 @@ public class ExampleGifts : GiftListener
 
     IEnumerator timer(int waittime)
     {
-        // The wait is a fixed two seconds, after which the message is blanked.
-        yield return new WaitForSeconds(2);
+        // After the wait the message is blanked.
+        yield return new WaitForSeconds(waittime);
         textmsg.text = " ";
     }
 }
