@@ -1640,7 +1640,7 @@ public class GameHuds : MonoBehaviour {
         GameControll.instance.actualCoins = PlayerPrefs.GetInt("coins");
         if (GameControll.instance.actualCoins >= actualPUCost) {
             PlayerPrefs.SetInt("coins", GameControll.instance.actualCoins - actualPUCost);
-            addThreePowerUps(idPUPBuy, 3);
+            addPowerUps(idPUPBuy, 3);
             hideRequestExtraPUP();
             GameControll.instance.towerControll.addExtraPUP();
             AudioSource.PlayClipAtPoint(GameControll.instance.soundControll.buyPowerUp, GameControll.instance.soundControll.transform.position);
@@ -1656,7 +1656,7 @@ public class GameHuds : MonoBehaviour {
         GameControll.instance.actualCoins = PlayerPrefs.GetInt("coins");
         if (GameControll.instance.actualCoins >= actualPUCostOne) {
             PlayerPrefs.SetInt("coins", GameControll.instance.actualCoins - actualPUCostOne);
-            addThreePowerUps(idPUPBuy, 1);
+            addPowerUps(idPUPBuy, 1);
             hideRequestExtraPUP();
             GameControll.instance.towerControll.addExtraPUP();
             AudioSource.PlayClipAtPoint(GameControll.instance.soundControll.buyPowerUp, GameControll.instance.soundControll.transform.position);
@@ -1673,7 +1673,7 @@ public class GameHuds : MonoBehaviour {
     /// the price of three, even when one is bought. An unknown id grants 10 coins from the cached
     /// coin value.
     /// </summary>
-    public void addThreePowerUps(int idPU, int num) {
+    public void addPowerUps(int idPU, int num) {
         switch (idPU) {
             case 1:
                 PlayerPrefs.SetInt("BlockPowerUp", PlayerPrefs.GetInt("BlockPowerUp") + num);
