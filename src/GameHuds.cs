@@ -1867,11 +1867,11 @@ public class GameHuds : MonoBehaviour {
     }
 
     public void disablePowerUps() {
-        GameControll.instance.cameraControll.gameHuds.areaPUButton.GetComponent<Button>().interactable = false;
-        GameControll.instance.cameraControll.gameHuds.colorPUButton.GetComponent<Button>().interactable = false;
-        GameControll.instance.cameraControll.gameHuds.colPUButton.GetComponent<Button>().interactable = false;
-        GameControll.instance.cameraControll.gameHuds.rowPUButton.GetComponent<Button>().interactable = false;
-        GameControll.instance.cameraControll.gameHuds.blockPUButton.GetComponent<Button>().interactable = false;
+        GameControll.instance.cameraControll.gameHuds.areaPUButton.interactable = false;
+        GameControll.instance.cameraControll.gameHuds.colorPUButton.interactable = false;
+        GameControll.instance.cameraControll.gameHuds.colPUButton.interactable = false;
+        GameControll.instance.cameraControll.gameHuds.rowPUButton.interactable = false;
+        GameControll.instance.cameraControll.gameHuds.blockPUButton.interactable = false;
     }
 
     public void disablePUPanels() {
@@ -2141,12 +2141,12 @@ public class GameHuds : MonoBehaviour {
                 curveAnimation.finalPosGO = starSlider1.gameObject;
                 break;
             case 1:
-                starSlider1.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+                starSlider1.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
                 if (!curveAnimation.IsPlaying)
                     curveAnimation.finalPosGO = starSlider2.gameObject;
                 break;
             case 2:
-                starSlider2.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+                starSlider2.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
                 if (!curveAnimation.IsPlaying)
                     curveAnimation.finalPosGO = starSlider3.gameObject;
                 break;
@@ -2160,15 +2160,15 @@ public class GameHuds : MonoBehaviour {
         else {
             switch (starCounter) {
                 case 0:
-                    starSlider1.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+                    starSlider1.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
                     break;
                 case 1:
-                    starSlider1.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
-                    starSlider2.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+                    starSlider1.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+                    starSlider2.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
                     break;
                 case 2:
-                    starSlider2.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
-                    starSlider3.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+                    starSlider2.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+                    starSlider3.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
                     break;
 
 
@@ -2178,9 +2178,9 @@ public class GameHuds : MonoBehaviour {
     }
 
     public void fillStars() {
-        starSlider1.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
-        starSlider2.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
-        starSlider3.GetComponent<Image>().material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+        starSlider1.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+        starSlider2.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
+        starSlider3.material = starFX.gameObject.GetComponent<PickupStarAnimation>().activatedStarMaterial;
     }
 
 
