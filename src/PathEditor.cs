@@ -6,7 +6,7 @@ public class PathEditor : MonoBehaviour {
     public Color rayColor = Color.white;
     public List<Transform> path_objs = new List<Transform>();
 
-    Transform[] theArray;
+    Transform[] childTransforms;
 
     // Use this for initialization
     void Start() {
@@ -22,11 +22,11 @@ public class PathEditor : MonoBehaviour {
         Gizmos.color = rayColor;
         // The path is rebuilt each time gizmos are drawn, so the child hierarchy order sets the
         // waypoint order.
-        theArray = GetComponentsInChildren<Transform>();
+        childTransforms = GetComponentsInChildren<Transform>();
 
         path_objs.Clear();
 
-        foreach (Transform path_obj in theArray) {
+        foreach (Transform path_obj in childTransforms) {
             if (path_obj != transform) {
                 path_objs.Add(path_obj);
             }
